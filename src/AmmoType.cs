@@ -1,0 +1,6 @@
+public enum AmmoType
+{
+    RoundShot,
+    ChainShot,
+    GrapeShot
+}

@@ -1,0 +1,8 @@
+public class CombatSceneManager : BaseSceneManager
+{
+    public enum damageType
+    {
+        Hull,
+        Sail
+    }
+}

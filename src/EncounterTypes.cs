@@ -1,0 +1,8 @@
+public enum EncounterTypes
+{
+    Adventure,
+    Combat,
+    Port,
+    Storm,
+    Treasure
+}
