@@ -89,8 +89,13 @@ public static class Scenes
             room.AddComponent<Collider2D>().size = new Vector3(2, 2, 0);
         }
         Add("GameController", "GameController").AddComponent<GameController>();
-        Add("Carpenter", null, new Vector3(3, 0, 0)).AddComponent<Crew>();
-        Add("Gunner", null, new Vector3(6, 0, 0)).AddComponent<Crew>();
+        string[] crew = { "Carpenter", "Gunner" }; // start on deck 0, in the Captain's and the Sails rooms; work on deck 2
+        for (int i = 0; i < crew.Length; i++)
+        {
+            Crew member = Add(crew[i], null, player.rooms[1 + i].transform.position).AddComponent<Crew>();
+            member.job = player.rooms[7 + i].GetComponent<Job>();
+            member.speed = 2;
+        }
 
         GameObject manager = Add("LevelManager");
         manager.AddComponent<BaseSceneManager>();

@@ -51,7 +51,7 @@ public class WorkshopJob : Job
     {
         var damagedRooms = gameController.GetDamagedRooms().Where(x => !assignedRooms.Any(y => y.name == x.name));
 
-        if (workRoom == null && damagedRooms != null)
+        if (workRoom == null && damagedRooms.Any())
         {
             workRoom = damagedRooms.FirstOrDefault();
             assignedRooms.Add(workRoom);
@@ -62,7 +62,7 @@ public class WorkshopJob : Job
 
     private void FixRoom()
     {
-        if (workRoom.IsRoomDamaged())
+        if (workRoom != null && workRoom.IsRoomDamaged())
         {
             workRoom.GiveHealth(Mathf.Clamp(10, 0, workRoom.MaxHealth));
             if (workRoom.RoomHealth() >= workRoom.MaxHealth)

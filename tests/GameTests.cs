@@ -1,7 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // The game as the example starts and joins it: the map, a click on an encounter, then frames.
 public class GameTests
@@ -21,6 +24,24 @@ public class GameTests
     static T Find<T>() where T : Object
     {
         return Object.FindObjectsOfType<T>().Single();
+    }
+
+    static bool PlayUntil(Func<bool> done, float seconds)
+    {
+        for (float played = 0; played < seconds && !done(); played += Scenes.Step) Scenes.Play(Scenes.Step);
+        return done();
+    }
+
+    static GameController Controller => GameObject.FindWithTag("GameController").GetComponent<GameController>();
+
+    static Vector3 At(string room)
+    {
+        return GameObject.FindGameObjectsWithTag("Room").Single(r => r.name == room).transform.position;
+    }
+
+    static Crew Member(string name)
+    {
+        return Object.FindObjectsOfType<Crew>().Single(c => c.name == name);
     }
 
     [Theory]
@@ -83,5 +104,67 @@ public class GameTests
         }
         Assert.True(ship.position != shipStart);
         Assert.NotEqual(0, ship.rotation.eulerAngles.z);
+    }
+
+    [Fact]
+    public void CrewWalkToTheirJobsRoomThroughTheStairsAndStartItsWork()
+    {
+        Start();
+        Click("Adventure1");
+        Crew gunner = Member("Gunner"), carpenter = Member("Carpenter");
+        carpenter.transform.position = At("CargoHold"); // on the workshop's deck
+        List<Vector3> way = new List<Vector3>();
+        for (int frame = 0; frame < 200; frame++)
+        {
+            Scenes.Play(Scenes.Step);
+            way.Add(gunner.transform.position);
+            Assert.Equal(-6, carpenter.transform.position.y);
+        }
+        foreach (string stairs in new[] { "Helm", "MessHall", "CargoHold" })
+        {
+            Assert.Contains(At(stairs), way);
+        }
+        Assert.True(gunner.transform.position == At("PowderMonkey"));
+        Assert.True(carpenter.transform.position == At("Workshop"));
+        Assert.True(gunner.job.IsActive && gunner.job.roomFound && carpenter.job.IsActive);
+    }
+
+    [Fact]
+    public void TheCarpenterWaitsThenRepairsDamagedRoomsMostDamagedFirst()
+    {
+        Start();
+        Click("Adventure1");
+        Crew carpenter = Member("Carpenter");
+        Scenes.Play(10);
+        Assert.True(carpenter.transform.position == At("Workshop"));
+        BaseRoom helm = Controller.GetRoomByName("Helm"), dorm = Controller.GetRoomByName("Dorm");
+        helm.TakeDamage(30);
+        dorm.TakeDamage(50);
+        Assert.Equal(new[] { dorm, helm }, Controller.GetDamagedRooms());
+
+        Assert.True(PlayUntil(() => dorm.RoomHealth() > 50, 10));
+        Assert.True(carpenter.transform.position == dorm.transform.position);
+        Assert.Equal(60, dorm.RoomHealth());
+        Scenes.Play(1.5f);
+        Assert.Equal(70, dorm.RoomHealth());
+        Assert.True(PlayUntil(() => !dorm.IsRoomDamaged(), 10));
+        Assert.Equal(70, helm.RoomHealth());
+        Assert.True(PlayUntil(() => !helm.IsRoomDamaged(), 10));
+        Assert.True(carpenter.transform.position == helm.transform.position);
+    }
+
+    [Fact]
+    public void TheGameControllerFindsRoomsJobsAndTheWayBetweenDecks()
+    {
+        Start();
+        Click("Adventure1");
+        Scenes.Play(Scenes.Step);
+        BaseRoom sails = Controller.GetRoomByName("Sails"), workshop = Controller.GetRoomByName("Workshop");
+        Assert.Same(sails, Controller.DetectRoom(new Vector3(6.5f, -0.5f, 0)));
+        Assert.Null(Controller.DetectRoom(new Vector3(4.5f, 0, 0)));
+        Assert.Same(workshop, Controller.GetRoomByJob(workshop.GetComponent<WorkshopJob>()));
+        Assert.Same(workshop.GetComponent<Job>(), Controller.GetJobByRoomName("Workshop"));
+        Assert.Equal(new[] { "Helm", "MessHall", "CargoHold", "Workshop" }, Controller.GetPath(sails, workshop).Select(t => t.name));
+        Assert.Equal(new[] { "CargoHold", "MessHall", "Helm", "Sails" }, Controller.GetPath(workshop, sails).Select(t => t.name));
     }
 }
