@@ -81,10 +81,10 @@ public static class Scenes
         for (int i = 0; i < jobs.Length; i++)
         {
             GameObject room = Add(jobs[i].Name.Replace("Job", ""), "Room", new Vector3(3 * (i % 3), -3 * (i / 3), 0), ship);
-            player.rooms[i] = room.AddComponent<BaseRoom>();
-            player.rooms[i].deckLevel = i / 3;
-            player.rooms[i].ContainsStairs = i % 3 == 0;
-            player.rooms[i].MaxHealth = 100;
+            BaseRoom baseRoom = player.rooms[i] = room.AddComponent<BaseRoom>();
+            baseRoom.deckLevel = i / 3;
+            baseRoom.ContainsStairs = i % 3 == 0;
+            baseRoom.MaxHealth = 100;
             room.AddComponent(jobs[i]);
             room.AddComponent<Collider2D>().size = new Vector3(2, 2, 0);
         }
@@ -98,7 +98,20 @@ public static class Scenes
         }
 
         GameObject manager = Add("LevelManager");
-        manager.AddComponent<BaseSceneManager>();
+        if (scene == "CombatScene")
+        {
+            HostileShip hostile = Add("HostileShip").AddComponent<HostileShip>();
+            Arm(hostile, 80, 60, 8, 60, 8, 4);
+            hostile.playerShip = ship;
+            player.hostileShip = hostile.gameObject;
+            CombatSceneManager combat = manager.AddComponent<CombatSceneManager>();
+            combat.playerShip = player;
+            combat.hostileShip = hostile;
+        }
+        else
+        {
+            manager.AddComponent<BaseSceneManager>();
+        }
 
         GameObject panel = Add("EncounterPanel");
         panel.AddComponent<RectTransform>();
@@ -164,9 +177,10 @@ public static class Program
         IEnumerator<BaseRoom> rooms = GameObject.FindWithTag("GameController").GetComponent<GameController>().GetRooms();
         while (rooms.MoveNext()) health.Add(rooms.Current.name + " " + rooms.Current.RoomHealth());
         Console.WriteLine("Rooms: " + string.Join(", ", health));
-        foreach (Crew crew in Object.FindObjectsOfType<Crew>()) Console.WriteLine(crew.name + " is at " + crew.transform.position);
-        foreach (OceanWaves waves in Object.FindObjectsOfType<OceanWaves>()) Console.WriteLine(waves.name + " are at " + waves.transform.position);
-        foreach (ShipMotion motion in Object.FindObjectsOfType<ShipMotion>()) Console.WriteLine(motion.name + " is at " + motion.transform.position + ", tilted " + motion.transform.rotation.eulerAngles.z.ToString("F1"));
+        foreach (MonoBehaviour mover in Object.FindObjectsOfType<Crew>().Concat<MonoBehaviour>(Object.FindObjectsOfType<OceanWaves>()).Concat(Object.FindObjectsOfType<ShipMotion>()))
+        {
+            Console.WriteLine(mover.name + " is at " + mover.transform.position);
+        }
         return 0;
     }
 }

@@ -12,6 +12,7 @@ public class PowderMonkeyJob : Job
 
     private AmmoType ammoType;
     private GameController gameController;
+    private PlayerShip playerShip;
     private JobState jobState = JobState.GettingAmmo;
 
 
@@ -21,6 +22,11 @@ public class PowderMonkeyJob : Job
         if (gameControllerGO != null)
         {
             gameController = gameControllerGO.GetComponent<GameController>();
+        }
+        GameObject playerShipGO = GameObject.FindGameObjectWithTag("Player");
+        if (playerShipGO != null)
+        {
+            playerShip = playerShipGO.GetComponent<PlayerShip>();
         }
     }
 
@@ -56,6 +62,11 @@ public class PowderMonkeyJob : Job
 
     void FireCannon()
     {
-
+        // the cooldown runs down only in combat; a sunk ship does not fire
+        if (playerShip.curCannonCD <= 0 && playerShip.GetHullHealth() > 0)
+        {
+            playerShip.DealDamage();
+            playerShip.curCannonCD = playerShip.cannonCD;
+        }
     }
 }

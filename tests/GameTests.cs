@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +10,15 @@ using Object = UnityEngine.Object;
 // The game as the example starts and joins it: the map, a click on an encounter, then frames.
 public class GameTests
 {
+    readonly StringWriter log = new StringWriter();
+
+    public GameTests()
+    {
+        Console.SetOut(log); // what Debug.Log writes
+    }
+
+    int Logged(string text) => log.ToString().Split(text).Length - 1;
+
     static void Start()
     {
         GameObject kept = GameObject.FindWithTag("SceneManager");
@@ -21,10 +31,7 @@ public class GameTests
         GameObject.FindGameObjectsWithTag("Encounter").Single(e => e.name == encounter).GetComponent<Button>().onClick.Invoke();
     }
 
-    static T Find<T>() where T : Object
-    {
-        return Object.FindObjectsOfType<T>().Single();
-    }
+    static T Find<T>() where T : Object => Object.FindObjectsOfType<T>().Single();
 
     static bool PlayUntil(Func<bool> done, float seconds)
     {
@@ -34,15 +41,9 @@ public class GameTests
 
     static GameController Controller => GameObject.FindWithTag("GameController").GetComponent<GameController>();
 
-    static Vector3 At(string room)
-    {
-        return GameObject.FindGameObjectsWithTag("Room").Single(r => r.name == room).transform.position;
-    }
+    static Vector3 At(string room) => GameObject.FindGameObjectsWithTag("Room").Single(r => r.name == room).transform.position;
 
-    static Crew Member(string name)
-    {
-        return Object.FindObjectsOfType<Crew>().Single(c => c.name == name);
-    }
+    static Crew Member(string name) => Object.FindObjectsOfType<Crew>().Single(c => c.name == name);
 
     [Theory]
     [InlineData("Adventure1", "BaseLevel")]
@@ -166,5 +167,76 @@ public class GameTests
         Assert.Same(workshop.GetComponent<Job>(), Controller.GetJobByRoomName("Workshop"));
         Assert.Equal(new[] { "Helm", "MessHall", "CargoHold", "Workshop" }, Controller.GetPath(sails, workshop).Select(t => t.name));
         Assert.Equal(new[] { "CargoHold", "MessHall", "Helm", "Sails" }, Controller.GetPath(workshop, sails).Select(t => t.name));
+    }
+
+    // The combat scene, built but not yet played, where every shot hits.
+    static PlayerShip Combat()
+    {
+        Start();
+        Click("Combat1");
+        PlayerShip player = Find<PlayerShip>();
+        player.baseAccuracy = Find<HostileShip>().baseAccuracy = 100;
+        return player;
+    }
+
+    static void ChooseTheFirstOption()
+    {
+        Scenes.Play(Scenes.Step);
+        Find<EncounterMessage>().GetComponentsInChildren<Button>()[0].onClick.Invoke();
+    }
+
+    [Fact]
+    public void TheShipsFireOnceTheEncounterHasBegunThePlayerOnlyWhileItsPowderMonkeyWorks()
+    {
+        Combat();
+        ChooseTheFirstOption();
+        Scenes.Play(2.9f);
+        Assert.Equal(0, Logged("Hits"));
+        // begun at 3 s: the hostile ship fires at 7 s and 11 s; the gunner is at work from 9 s, its cooldown run out at 6 s
+        Scenes.Play(10);
+        Assert.Equal(2, Logged("Enemy Hits"));
+        Assert.Equal(2, Logged("Player Hits"));
+        Object.Destroy(Member("Gunner").gameObject);
+        Scenes.Play(12);
+        Assert.Equal(5, Logged("Enemy Hits"));
+        Assert.Equal(2, Logged("Player Hits"));
+    }
+
+    [Fact]
+    public void AHullHitDamagesARoomAndASailHitSlowsTheShip()
+    {
+        PlayerShip player = Combat();
+        HostileShip hostile = Find<HostileShip>();
+        Scenes.Play(Scenes.Step);
+        player.TakeDamage(CombatSceneManager.damageType.Hull, 10);
+        Assert.Equal(90, player.GetHullHealth());
+        BaseRoom damaged = player.rooms.Single(r => r.IsRoomDamaged());
+        Assert.Equal(90, damaged.RoomHealth());
+        player.TakeDamage(CombatSceneManager.damageType.Sail, 30);
+        Assert.Equal(5, player.GetCurSpeed(), 3);
+        hostile.TakeDamage(CombatSceneManager.damageType.Sail, 30); // a hostile ship's sails take half
+        Assert.Equal(6, hostile.GetCurSpeed(), 3);
+        hostile.TakeDamage(CombatSceneManager.damageType.Hull, 10);
+        Assert.Equal(70, hostile.GetHullHealth());
+        player.TakeDamage((CombatSceneManager.damageType)2, 10);
+        Assert.Equal(1, Logged("Unrecognised damage type: 2"));
+        Assert.Equal(90, player.GetHullHealth());
+        Assert.Equal(5, player.GetCurSpeed(), 3);
+        Assert.True(PlayUntil(() => !damaged.IsRoomDamaged(), 20));
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void NeitherShipFiresOnceEitherHullIsGone(bool playerSinks)
+    {
+        PlayerShip player = Combat();
+        HostileShip hostile = Find<HostileShip>();
+        (playerSinks ? (Ship)player : hostile).maxHullHealth = 1;
+        ChooseTheFirstOption();
+        Assert.True(PlayUntil(() => player.GetHullHealth() <= 0 || hostile.GetHullHealth() <= 0, 120));
+        int shots = Logged("Hits");
+        Scenes.Play(20);
+        Assert.Equal(shots, Logged("Hits"));
     }
 }

@@ -31,9 +31,9 @@ namespace UnityEngine.Events
     {
         private Action calls;
 
-        public void AddListener(Action call) { calls += call; }
+        public void AddListener(Action call) => calls += call;
 
-        public void Invoke() { calls?.Invoke(); }
+        public void Invoke() => calls?.Invoke();
     }
 }
 

@@ -10,13 +10,13 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 
-        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-        public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
+        public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 
-        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
@@ -39,24 +39,21 @@ namespace UnityEngine
     {
         public Vector3 center, size;
 
-        public bool Contains(Vector3 point)
-        {
-            return Math.Abs(point.x - center.x) <= size.x / 2 && Math.Abs(point.y - center.y) <= size.y / 2 && Math.Abs(point.z - center.z) <= size.z / 2;
-        }
+        public bool Contains(Vector3 point) => Math.Abs(point.x - center.x) <= size.x / 2 && Math.Abs(point.y - center.y) <= size.y / 2 && Math.Abs(point.z - center.z) <= size.z / 2;
     }
 
     public static class Mathf
     {
-        public static float Sin(float f) { return MathF.Sin(f); }
+        public static float Sin(float f) => MathF.Sin(f);
 
-        public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
+        public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
 
-        public static int RoundToInt(float f) { return (int)MathF.Round(f); }
+        public static int RoundToInt(float f) => (int)MathF.Round(f);
     }
 
     public static class Random
     {
-        public static int Range(int minInclusive, int maxExclusive) { return System.Random.Shared.Next(minInclusive, maxExclusive); }
+        public static int Range(int minInclusive, int maxExclusive) => System.Random.Shared.Next(minInclusive, maxExclusive);
     }
 
     public static class Time
@@ -67,14 +64,14 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Console.WriteLine(message); }
+        public static void Log(object message) => Console.WriteLine(message);
     }
 
     public class WaitForSeconds
     {
         internal float seconds;
 
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+        public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
     public class SerializeField : Attribute { }
@@ -89,8 +86,8 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public void Play() => isPlaying = true;
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() => isPlaying = false;
     }
 }
