@@ -29,6 +29,7 @@ public class WorkshopJob : Job
 
     private void Awake()
     {
+        workshop = this;
         GameObject gameControllerGO = GameObject.FindGameObjectWithTag("GameController");
         if (gameControllerGO != null)
         {

@@ -142,6 +142,7 @@ public class GameTests
         helm.TakeDamage(30);
         dorm.TakeDamage(50);
         Assert.Equal(new[] { dorm, helm }, Controller.GetDamagedRooms());
+        Assert.Same(dorm, WorkshopJob.Instance.GetWorkingRoom());
 
         Assert.True(PlayUntil(() => dorm.RoomHealth() > 50, 10));
         Assert.True(carpenter.transform.position == dorm.transform.position);
