@@ -20,13 +20,11 @@ public class EncounterMessage : MonoBehaviour
     // Use this for initialization
     void Start()
     {     
-        GameObject tempObj = GameObject.FindWithTag("SceneManager");
-        details = tempObj.GetComponent<LoadScene>().details;
+        details = GameObject.FindWithTag("SceneManager").GetComponent<LoadScene>().details;
 
         XmlDocument xml = new XmlDocument();
         xml.Load(@"Assets/Script Resources/Encounters.xml");
-        XmlNode node = GetEncounterMessage(xml);
-        AddButtons(node);
+        AddButtons(GetEncounterMessage(xml));
     }
 
     void Update()
@@ -91,8 +89,7 @@ public class EncounterMessage : MonoBehaviour
 
     void TaskOnClick(string name)
     {
-        buttonData bData = new buttonData();
-        dataOfButtons.TryGetValue(name, out bData);
+        dataOfButtons.TryGetValue(name, out buttonData bData);
         this.text.text = bData.outcomeText;
         Button[] buttons = this.GetComponentsInChildren<Button>();
         for (int i = buttons.Length - 1; i >= 0; i--)

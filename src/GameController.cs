@@ -48,8 +48,7 @@ public class GameController : MonoBehaviour
 
     public BaseRoom DetectRoom(Vector3 position)
     {
-        var room = roomNodes.FirstOrDefault(x => x.Key.GetComponent<Collider2D>().bounds.Contains(position)).Value.Room;
-        return room;
+        return roomNodes.FirstOrDefault(x => x.Key.GetComponent<Collider2D>().bounds.Contains(position)).Value.Room;
     }
 
     public IEnumerator<BaseRoom> GetRooms()
